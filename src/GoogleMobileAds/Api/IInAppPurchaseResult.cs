@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+	/// <summary>
+	/// A completed purchase. FinishPurchase ends its processing.
+	/// </summary>
+	public interface IInAppPurchaseResult
+	{
+		string ProductId { get; }
+
+		void FinishPurchase();
+	}
+}
