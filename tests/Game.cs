@@ -1,0 +1,34 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the player as a new user would: a new run of the program, then typed commands.</summary>
+static class Game
+{
+	/// <summary>A new run of the program, keeping its prefs in file (a new one when not given).</summary>
+	public static void Start(string file = null)
+	{
+		PlayerPrefs.path = file ?? Path.GetTempFileName();
+		carSwitch.sayi = 0;
+		Boru.canHarvest = false;
+		Player.Start();
+	}
+
+	/// <summary>A new run that starts a new game and shows the Map's first frame.</summary>
+	public static void NewGame()
+	{
+		Start();
+		Do("click Gamelog SaveSystem.NewGame", "click Gamelog SaveSystem.StartNewGame", "frames 1");
+	}
+
+	public static void Do(params string[] commands)
+	{
+		foreach (var c in commands) Player.Run(c);
+	}
+
+	public static T Get<T>(string path) { return Player.Find(path).GetComponent<T>(); }
+
+	public static void NoErrors() { Assert.Empty(Engine.errors); }
+}
