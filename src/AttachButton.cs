@@ -20,8 +20,7 @@ public class AttachButton : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
     /// </summary>
     public void OnPointerDown(PointerEventData eventData){
     if(vehicle.GetComponent<Attacher>().isAttached == false){
-        if(arac.gameObject.name == "Attacher" ){
-            if(vehicle.transform.parent.name == "Trailer" || vehicle.transform.parent.name == "Trailer(Clone)"){
+        if(arac.gameObject.name == "Attacher" && (vehicle.transform.parent.name == "Trailer" || vehicle.transform.parent.name == "Trailer(Clone)")){
             trailerpos = vehicle.transform.parent.transform.rotation;
               // The trailer is reparented before localPosition is set, so the hitch's local
               // position is read in the new parent's space.
@@ -39,10 +38,9 @@ public class AttachButton : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
                // The slider shows the Ekin child's trailerDepo out of maxCapacity.
                doluluk.value = vehicle.transform.parent.GetComponentInChildren<Ekin>().trailerDepo;
                doluluk.maxValue = vehicle.transform.parent.GetComponentInChildren<Ekin>().maxCapacity;
-            }
         }
         // DevTrailer hitches like Trailer, with the same mass, drag and slider source.
-        if(arac.gameObject.name == "Attacher" && (vehicle.transform.parent.name == "DevTrailer" || vehicle.transform.parent.name == "DevTrailer(Clone)")){
+        else if(arac.gameObject.name == "Attacher" && (vehicle.transform.parent.name == "DevTrailer" || vehicle.transform.parent.name == "DevTrailer(Clone)")){
             vehicle.transform.parent.transform.parent = arac.transform.parent.transform;
               vehicle.transform.parent.localPosition = arac.transform.localPosition;
               vehicle.transform.parent.GetComponent<ConfigurableJoint>().connectedBody = arac.transform.parent.GetComponent<Rigidbody>();
