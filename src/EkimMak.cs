@@ -32,9 +32,8 @@ public class EkimMak : MonoBehaviour {
 				GameObject instplant = Instantiate (plant, coll.transform.position, plant.transform.rotation) as GameObject;
 
 			instplant.transform.parent = coll.transform;
-			// Sets the offset on the prefab rather than the new instance, so it only affects
-			// plants created later.
-			plant.transform.localPosition = new Vector3(0f,-0.27f,0f);
+			// Sets the new plant's height offset on the tile, as Planter does.
+			instplant.transform.localPosition = new Vector3(0f,-0.27f,0f);
 			instplant.transform.parent.GetComponent<Renderer>().GetComponent<Renderer>().material = plantedmat;
 			}
 
