@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class GrowUp : MonoBehaviour
 {
-	float growuptimer = 40f;
+	float growuptimer = 30f;
 	public GameObject sv0;
 	public GameObject sv1;
 	public GameObject sv2;
@@ -15,8 +15,8 @@ public class GrowUp : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// The first stage waits 80 seconds instead of the default 40; every later stage gets 30
-		// seconds after each swap.
+		// The first stage waits 80 seconds instead of the default 30 that every later stage, a new
+		// instance, waits.
 		if (gameObject.name == "BugdaySv0" || gameObject.name == "BugdaySv0(Clone)") {
 			growuptimer = 80f;
 		}

@@ -5,14 +5,14 @@ using UnityEngine;
 /// destroyed here.
 /// </summary>
 public class GrowUpMisir : MonoBehaviour {
-	float growuptimer = 70f;
+	float growuptimer = 60f;
 	public GameObject sv0;
 	public GameObject sv1;
 	public GameObject sv2;
 	public GameObject sv3;
 	// Use this for initialization
 	void Start () {
-		// First stage waits 100 seconds, later stages 60, instead of the 70 default.
+		// First stage waits 100 seconds instead of the 60 default that later stages wait.
 		if (gameObject.name == "MisirSv0" || gameObject.name == "MisirSv0(Clone)") {
 			growuptimer = 100f;
 		}
