@@ -28,6 +28,22 @@ static class Game
 		foreach (var c in commands) Player.Run(c);
 	}
 
+	/// <summary>The tractor's hitch meets the implement's AttachPoint, and the Attach button is pressed.</summary>
+	public static void Hitch(string tractor, string implement)
+	{
+		Do("enter " + tractor + "/Attacher " + implement + "/AttachPoint", "press RCCCanvas/Attach", "frames 1");
+	}
+
+	/// <summary>HurlimannH490 (the current vehicle) with its Trailer hitched and filled from the silo.</summary>
+	public static void LoadTrailer(string side, int frames)
+	{
+		Hitch("HurlimannH490", "Trailer");
+		Do("enter Silolar/BugdaySilo " + Ekin, "click Silolar/BugdaySilo Silolar." + side, "click Silolar/BugdaySilo Silolar.Drain",
+			"frames " + frames, "exit Silolar/BugdaySilo " + Ekin);
+	}
+
+	public const string Ekin = "HurlimannH490/Trailer/Kasa/Ic/Ekin";
+
 	public static T Get<T>(string path) { return Player.Find(path).GetComponent<T>(); }
 
 	public static void NoErrors() { Assert.Empty(Engine.errors); }
