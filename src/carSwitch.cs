@@ -73,7 +73,7 @@ public class carSwitch : MonoBehaviour
             attach.SetActive(true);
             attach.GetComponent<AttachButton>().vehicle = transform.parent.transform.parent.GetComponentInChildren<Planter>().gameObject.transform.FindChild("AttachPoint").gameObject;
             // The Planter gets the load slider so it can write to it directly.
-            transform.parent.transform.parent.FindChild("Planter").GetComponent<Planter>().doluluk = doluluk;
+            transform.parent.transform.parent.GetComponentInChildren<Planter>().doluluk = doluluk;
             // Icons 5 and 6 are exclusive. A mod other than "wheat" or "misir" leaves both
             // unchanged.
             if (transform.parent.transform.parent.GetComponentInChildren<Planter>().mod == "wheat")
