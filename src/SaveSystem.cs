@@ -297,7 +297,7 @@ public class SaveSystem : MonoBehaviour
                     vehiclecam.GetComponent<carSwitch>().LoadCars(nha);
                     nha.GetComponent<RCCCarControllerV2>().enabled = false;
                 }
-                else if(TempName =="HurlimanH490" || TempName== "HurlimanH490(Clone)")
+                else if(TempName =="HurlimannH490" || TempName== "HurlimannH490(Clone)")
                 {
                     GameObject hurlimanh490 = Instantiate(market.GetComponent<Market>().tractors[0], TempPos, Quaternion.identity) as GameObject;
                     vehiclecam.GetComponent<carSwitch>().LoadCars(hurlimanh490);
