@@ -99,7 +99,7 @@ public class BasicSlideShow : MonoBehaviour
 		if (isBusy)
 		{
 			timer = 1;
-			templeImg.sprite = this.sprites[next];
+			templeImg.sprite = this.sprites[lastType == 1 ? next : back];
 			
 			templeImg.color = NORMAL_COLOR;
 
