@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +46,9 @@ static class Game
 	public const string Ekin = "HurlimannH490/Trailer/Kasa/Ic/Ekin";
 
 	public static T Get<T>(string path) { return Player.Find(path).GetComponent<T>(); }
+
+	/// <summary>How many interstitial ads the ad stand-in has shown in this run.</summary>
+	public static int Ads() { return Engine.log.Count(l => l == "Interstitial ad shown: interstitial"); }
 
 	public static void NoErrors() { Assert.Empty(Engine.errors); }
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -6,8 +5,6 @@ using Xunit;
 public class MarketTests
 {
 	const string Market = "RCCCanvas/Tablet/Market";
-
-	static int Ads() { return Engine.log.Count(l => l.StartsWith("Interstitial ad shown")); }
 
 	[Fact]
 	public void MarketShowsEachCategoryAndSteps()
@@ -72,7 +69,7 @@ public class MarketTests
 		Buy("Harvesters", 1);
 		Assert.Equal(6, Game.Get<carSwitch>("VehicleCam").vehicles.Length);
 		Assert.Equal(300000 - 45000 - 18000 - 9000 - 7000 - 12000 - 80000, log.money);
-		Assert.Equal(6, Ads());
+		Assert.Equal(6, Game.Ads());
 		Game.Do("frames 1");
 		Game.NoErrors();
 	}
@@ -86,7 +83,7 @@ public class MarketTests
 		Game.Do("click " + Market + " Market.Categories Tractors", "click " + Market + " Market.Buy");
 		Assert.Equal(25000, log.money);
 		Assert.Equal(4, Game.Get<carSwitch>("VehicleCam").vehicles.Length);
-		Assert.Equal(1, Ads());
+		Assert.Equal(1, Game.Ads());
 		Game.NoErrors();
 	}
 
@@ -142,7 +139,7 @@ public class MarketTests
 		Assert.True(Game.Get<BoxCollider>("tarla2").isTrigger);
 		Assert.Equal(50000, Game.Get<GameLog>("VehicleCam").money);
 		Assert.Equal(50000.ToString("C2"), Game.Get<Text>("RCCCanvas/Money").text);
-		Assert.Equal(1, Ads());
+		Assert.Equal(1, Game.Ads());
 		Game.Do("frames 60");
 		Assert.Null(Engine.Root("Tabela2"));
 		Game.NoErrors();

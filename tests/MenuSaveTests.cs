@@ -114,7 +114,7 @@ public class MenuSaveTests
 		Game.NewGame();
 		Game.Do("click RCCCanvas/MapButton Map.OnClick", "click Tabela2/Satici BuyField.Buy", "click RCCCanvas/Tablet/Market Market.Buy",
 			"click VehicleCam carSwitch.OnClick", "press RCCCanvas/Save");
-		Assert.Equal(5, Engine.log.Count(l => l == "Interstitial ad shown: interstitial"));
+		Assert.Equal(5, Game.Ads());
 		Game.NoErrors();
 	}
 }

@@ -7,8 +7,6 @@ public class VehicleTests
 {
 	static bool[] Icons() { return Game.Get<carSwitch>("VehicleCam").icons.Select(i => i.activeSelf).ToArray(); }
 
-	static int Ads() { return Engine.log.Count(l => l.StartsWith("Interstitial ad shown")); }
-
 	[Fact]
 	public void SwitchingMovesControlAndTheHudFollowsTheVehicle()
 	{
@@ -24,7 +22,7 @@ public class VehicleTests
 		Assert.Equal(42f, Game.Get<Slider>("RCCCanvas/Benzin").value);
 		Assert.True(Game.Get<RCCCarControllerV2>("Casei").enabled);
 		Assert.False(Game.Get<RCCCarControllerV2>("HurlimannH490").enabled);
-		Assert.Equal(1, Ads());
+		Assert.Equal(1, Game.Ads());
 		Game.Hitch("Casei", "Planter");
 		Assert.Equal(new[] { false, false, false, false, true, true, false }, Icons());
 		Assert.True(Player.Find("RCCCanvas/Attach").activeSelf);
@@ -157,7 +155,7 @@ public class VehicleTests
 		Game.NewGame();
 		Game.Do("press RCCCanvas/Save", "frames 1");
 		Assert.True(Player.Find("RCCCanvas/GameSaved").activeSelf);
-		Assert.Equal(1, Ads());
+		Assert.Equal(1, Game.Ads());
 		Game.Do("frames 180");
 		Assert.False(Player.Find("RCCCanvas/GameSaved").activeSelf);
 		Game.NoErrors();
@@ -175,7 +173,7 @@ public class VehicleTests
 		Assert.True(Player.Find("RCCCanvas/BuyukHarita").activeSelf);
 		Game.Do("click RCCCanvas/MapButton Map.OnClick");
 		Assert.False(Player.Find("RCCCanvas/BuyukHarita").activeSelf);
-		Assert.Equal(2, Ads());
+		Assert.Equal(2, Game.Ads());
 		Game.NoErrors();
 	}
 
