@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -74,7 +75,7 @@ public class MenuSaveTests
 		Assert.Contains("TarlaE3\ts\tBugdaySv0(Clone)", saved);
 		Assert.Contains("TarlaE0\ts\tbos", saved);
 		Assert.Contains("Money\ti\t50000", saved);
-		Assert.Contains("Misir\tf\t1.5", saved.Select(l => l.Substring(0, System.Math.Min(l.Length, 11))));
+		Assert.Equal(1.5f, float.Parse(saved.First(l => l.StartsWith("Misir\t")).Split('\t')[2], CultureInfo.InvariantCulture), 3);
 		Assert.Contains("Tarla2\ti\t1", saved);
 		Assert.Contains("Tarla3\ti\t0", saved);
 		Assert.Contains("Uzunlugu\ti\t9", saved);

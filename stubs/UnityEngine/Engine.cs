@@ -31,6 +31,7 @@ namespace UnityEngine
 		{
 			roots.Clear(); scenes.Clear(); sleeping.Clear(); doomed.Clear(); routines.Clear();
 			keysDown.Clear(); pressed.Clear(); log.Clear(); errors.Clear();
+			PlayerPrefs.values = null;
 			building = makingAsset = 0;
 			frame = 0;
 		}
@@ -56,12 +57,7 @@ namespace UnityEngine
 		public static GameObject Prefab(Func<GameObject> make)
 		{
 			makingAsset++;
-			try
-			{
-				var g = make();
-				foreach (var t in Tree(g)) t.asset = true;
-				return g;
-			}
+			try { return make(); }
 			finally { makingAsset--; }
 		}
 
@@ -79,7 +75,6 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = 1f / 60f;
 			Time.time = (float)Now;
-			keysDown.Clear();
 			keysDown.UnionWith(pressed);
 			pressed.Clear();
 			var scripts = Scripts().ToList();

@@ -105,7 +105,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		public static string path = "playerprefs.txt";
-		static Dictionary<string, object> values;
+		internal static Dictionary<string, object> values;
 		static string loadedFrom;
 
 		static Dictionary<string, object> Values()
