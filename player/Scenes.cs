@@ -93,7 +93,7 @@ public static class Scenes
 		var loading = Obj("Loading", ui);
 		Add<Slider>(Obj("Bar", loading));
 		Add<Loading>(loading);
-		var fuelButton = Obj("BenzinButton", ui); var seedButton = Obj("EkinButton", ui); var buyButton = Obj("BuyButton", ui);
+		var fuelButton = Hidden(Obj("BenzinButton", ui)); var seedButton = Hidden(Obj("EkinButton", ui)); var buyButton = Obj("BuyButton", ui);
 		var priceText = Add<Text>(Obj("FiyatText", ui));
 		var siloPanel = Hidden(Obj("SiloPanel", ui));
 		foreach (var name in new[] { "Left", "Right", "Drain" }) Add<Button>(Obj(name, siloPanel));
@@ -143,9 +143,8 @@ public static class Scenes
 		var planterScript = planter.GetComponent<Planter>();
 		planterScript.doluluk = load; planterScript.wheatsprite = wheatIcon; planterScript.misirsprite = cornIcon;
 		var plough = Place(Plough("Pulluk"), 26, -8);
-		foreach (var implement in new[] { misirAleti, trailer, planter, plough })
+		foreach (var implement in new[] { header, misirAleti, trailer, planter, plough })
 			implement.transform.Find("AttachPoint").GetComponent<Attacher>().attach = attach;
-		header.transform.Find("AttachPoint").GetComponent<Attacher>().attach = attach;
 		var ekimMak = Place(Obj("EkimMak"), -6, -4);
 		Add<EkimMak>(ekimMak, e => { e.plant = wheat[0]; e.plantedmat = planted; });
 		Add<BoxCollider>(ekimMak);
