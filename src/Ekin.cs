@@ -32,10 +32,11 @@ public class Ekin : MonoBehaviour {
 
 	
 		// Each frame while the pipe is over the trailer, moves 0.0015 from the harvester store
-		// into the trailer if the crop matches or the trailer is empty.
+		// into the trailer if the crop matches or the trailer is empty, and keeps that crop.
 		if (transform.GetChild (0).localPosition.y < maxCapacity && canLoad == true && harvester.GetComponent<Harvest> ().depo > 0) {
 			if (harvester.GetComponent<Harvest> ().mod == ekinmod || ekinmod == "none") {
 					transform.GetChild (0).transform.localPosition += new Vector3 (0f, 0.0015f, 0f);
+					ekinmod = harvester.GetComponent<Harvest> ().mod;
 					trailerDepo = transform.GetChild (0).localPosition.y;
 				harvester.GetComponent<Harvest> ().depo -= 0.0015f;
 				doluluk.GetComponent<Slider>().value = trailerDepo;

@@ -179,21 +179,22 @@ public class FieldWorkTests
 		var harvest = Game.Get<Harvest>(Header);
 		harvest.depo = 0.5f;
 		harvest.mod = "wheat";
-		Game.Do("enter " + Pipe + " Trailer/Kasa/Ic/Ekin", "frames 10");
+		Game.Do("enter " + Pipe + " Trailer/Kasa/Ic/Ekin", "frames 140");
 		var ekin = Game.Get<Ekin>("Trailer/Kasa/Ic/Ekin");
-		Assert.Equal(0.015f, ekin.trailerDepo, 4);
-		Assert.Equal(0.485f, harvest.depo, 4);
+		Assert.Equal(0.21f, ekin.trailerDepo, 4);
+		Assert.Equal(0.29f, harvest.depo, 4);
 		Assert.Equal(ekin.trailerDepo, Game.Get<Slider>("RCCCanvas/Doluluk").value);
 		Assert.True(Game.Get<ParticleSystem>(Pipe + "/Smoke").isPlaying);
 		Game.Do("exit " + Pipe + " Trailer/Kasa/Ic/Ekin", "frames 10");
-		Assert.Equal(0.015f, ekin.trailerDepo, 4);
+		Assert.Equal(0.21f, ekin.trailerDepo, 4);
+		Assert.Equal("wheat", ekin.ekinmod);
 		Assert.False(Game.Get<ParticleSystem>(Pipe + "/Smoke").isPlaying);
 
 		ekin.ekinmod = "misir";
 		ekin.transform.GetChild(0).localPosition = new Vector3(0, 1f, 0);
 		Game.Do("enter " + Pipe + " Trailer/Kasa/Ic/Ekin", "frames 10");
 		Assert.Equal(1f, ekin.trailerDepo);
-		Assert.Equal(0.485f, harvest.depo, 4);
+		Assert.Equal(0.29f, harvest.depo, 4);
 		Game.NoErrors();
 	}
 
