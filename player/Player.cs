@@ -86,7 +86,7 @@ public static class Player
 	/// <summary>What the screen would show of an object: each component's public fields and properties.</summary>
 	static void Show(GameObject g)
 	{
-		Console.WriteLine(g.name + (g.activeInHierarchy ? " active" : " inactive") + " at " + g.transform.position);
+		Console.WriteLine(g.name + (g.activeInHierarchy ? " active" : " inactive") + " at " + g.transform.position + " turned " + g.transform.localEulerAngles);
 		foreach (var c in g.GetComponents<Component>().Where(c => !(c is Transform)))
 		{
 			var shown = c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance)
