@@ -121,7 +121,7 @@ public class AttachButton : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
                 vehicle.transform.parent.localPosition = new Vector3(-0.041f,-1.204f,-1.44f);
                 vehicle.transform.parent.localEulerAngles = new Vector3(359.3595f,90f,1.460887f);
                 }
-        }else if(arac.gameObject.name == "Attacher"  && (arac.transform.parent.transform.parent.transform.parent.tag == "Harvester")){
+        }else if(arac.gameObject.name == "Attacher"  && arac.transform.parent.transform.parent != null && (arac.transform.parent.transform.parent.transform.parent.tag == "Harvester")){
                 if(vehicle.transform.parent.tag == "HasatBaslik" || vehicle.transform.parent.tag == "MisirBaslik"){
                     vehicle.transform.parent.transform.parent = arac.transform.parent.transform;
                     vehicle.transform.parent.localPosition = arac.transform.localPosition;

@@ -70,6 +70,8 @@ public class VehicleTests
 
 		Game.Hitch("NewHolland", "Pulluk");
 		Assert.Equal(-1.929f, Game.Get<Transform>("NewHolland/Pulluk").localPosition.z);
+		Game.Do("enter Casei/Attacher MisirAleti(Clone)/AttachPoint", "press RCCCanvas/Attach");
+		Assert.Null(Player.Find("MisirAleti(Clone)").transform.parent);
 
 		const string Quasar = "BizonHarvester/HarvesterBody/Capello_Quasar_F4";
 		Game.Do("enter " + Quasar + "/Attacher " + Quasar + "/HasatAleti(Clone)/AttachPoint", "press RCCCanvas/Attach", "press RCCCanvas/Attach");
