@@ -144,6 +144,7 @@ public class SaveSystem : MonoBehaviour
     }
     public void StartNewGame()
     {
+        isload = false;
         this.gameObject.GetComponent<AudioSource>().Stop();
         Application.LoadLevel("Map");
     }
@@ -168,8 +169,8 @@ public class SaveSystem : MonoBehaviour
     }
     void OnLevelWasLoaded(int level)
     {
-        // Restores only when the scene at build index 1 loads after Load(); StartNewGame leaves
-        // isload false, so a new game skips this block.
+        // Restores only when the scene at build index 1 loads after Load(); StartNewGame sets
+        // isload false, even after an earlier Load, so a new game skips this block.
         if(level ==1 && isload)
         {
             farms = GameObject.FindGameObjectsWithTag("Farm");

@@ -106,6 +106,9 @@ public class MenuSaveTests
 		Assert.False(Game.Get<BoxCollider>("tarla3").isTrigger);
 		Assert.Null(Engine.Root("Tabela2"));
 		Assert.NotNull(Engine.Root("Tabela3"));
+		Game.Do("click Gamelog SaveSystem.StartNewGame", "frames 1");
+		Assert.Equal(100000, Game.Get<GameLog>("VehicleCam").money);
+		Assert.NotNull(Engine.Root("HurlimannH490"));
 		Game.NoErrors();
 	}
 
