@@ -166,6 +166,8 @@ public class carSwitch : MonoBehaviour
     /// </summary>
     public void NextVehicle()
     {
+        // After a load, LoadCars leaves the list's slots empty until LoadGame refills it.
+        if (vehicles[sayi] == null) return;
 
         StopAllVehicles();
         // Cleared here because Update only turns icons and the attach button on.

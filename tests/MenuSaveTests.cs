@@ -88,7 +88,7 @@ public class MenuSaveTests
 	{
 		var prefs = PlayAndSave();
 		Game.Start(prefs);
-		Game.Do("click Gamelog SaveSystem.Load", "frames 31");
+		Game.Do("click Gamelog SaveSystem.Load", "click VehicleCam carSwitch.OnClick", "frames 31");
 		Assert.All(Engine.errors, e => Assert.Contains("carSwitch.Update", e));
 		Engine.errors.Clear();
 		Game.Do("frames 30");
