@@ -36,6 +36,10 @@ public class SaveSystem : MonoBehaviour
 
 	void Start ()
     {
+        // A Gamelog kept from an earlier visit to this scene gives way to this one, which the
+        // scene's buttons call.
+        foreach (SaveSystem eski in FindObjectsOfType(typeof(SaveSystem)))
+            if (eski != this) Destroy(eski.gameObject);
         // Without this the component would be destroyed by Application.LoadLevel and the restore
         // in OnLevelWasLoaded would never run.
         DontDestroyOnLoad(this.transform.gameObject);

@@ -20,6 +20,10 @@ public class MenuSaveTests
 		Assert.NotNull(GameObject.Find("VehicleCam"));
 		Assert.Null(GameObject.Find("Canvas"));
 		Assert.Same(music.gameObject, GameObject.Find("Gamelog"));
+		Engine.Load("Menu");
+		Game.Do("frames 1");
+		Assert.Single(Object.FindObjectsOfType(typeof(SaveSystem)));
+		Assert.True(Game.Get<AudioSource>("Gamelog").isPlaying);
 		Game.NoErrors();
 	}
 
