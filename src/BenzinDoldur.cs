@@ -19,9 +19,9 @@ public class BenzinDoldur : MonoBehaviour {
 
 	void Update () {
 	
-		// Each frame while the button is held and the vehicle is in range, 1 money buys 0.015
-		// fuel. The check is <=, so fuel can end up to one step above maxbenzin.
-		if (canfill && ispressed && vehicle.GetComponent<RCCCarControllerV2>().benzin <= vehicle.GetComponent<RCCCarControllerV2>().maxbenzin) {
+		// Each frame while the button is held, the vehicle is in range and money lasts, 1 money buys
+		// 0.015 fuel. The check is <=, so fuel can end up to one step above maxbenzin.
+		if (canfill && ispressed && vehicle.GetComponent<RCCCarControllerV2>().benzin <= vehicle.GetComponent<RCCCarControllerV2>().maxbenzin && vehiclecam.GetComponent<GameLog>().money > 0) {
 			vehiclecam.GetComponent<GameLog>().money -= 1;
 			vehicle.GetComponent<RCCCarControllerV2>().benzin += 0.015f;
 			benzindol.value = vehicle.GetComponent<RCCCarControllerV2>().benzin;

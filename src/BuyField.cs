@@ -47,10 +47,13 @@ public class BuyField : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Money is deducted without a balance check, so it can go negative. The trigger flag is the
-	/// ownership marker that Start reads.
+	/// Buys the land only when the money covers fiyat. The trigger flag is the ownership marker
+	/// that Start reads.
 	/// </summary>
 	public void Buy(){
+		if (vehiclecam.GetComponent<GameLog> ().money < fiyat) {
+			return;
+		}
 		GetComponent<AudioSource> ().Play ();
 		arsa.GetComponent<Collider>().isTrigger = true;
 		vehiclecam.GetComponent<GameLog> ().money -= fiyat;

@@ -19,9 +19,9 @@ public class EkinDoldur : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Each frame while the button is held, 1 money buys 0.005 seed; the <= check allows one
-		// step past maxekin.
-		if (canfill && ispressed && planter.GetComponent<Planter>().ekinmiktar <= planter.GetComponent<Planter>().maxekin) {
+		// Each frame while the button is held and money lasts, 1 money buys 0.005 seed; the <= check
+		// allows one step past maxekin.
+		if (canfill && ispressed && planter.GetComponent<Planter>().ekinmiktar <= planter.GetComponent<Planter>().maxekin && vehiclecam.GetComponent<GameLog>().money > 0) {
 			vehiclecam.GetComponent<GameLog>().money -= 1;
 			planter.GetComponent<Planter>().ekinmiktar += 0.005f;
 			

@@ -102,6 +102,11 @@ public class MarketTests
 		Assert.True(Game.Get<AudioSource>("BenzinIstasyonu").isPlaying);
 		Game.Do("frames 3000");
 		Assert.True(car.benzin > car.maxbenzin && car.benzin < car.maxbenzin + 0.02f);
+		car.benzin = 10f;
+		log.money = 5;
+		Game.Do("frames 10");
+		Assert.Equal(0, log.money);
+		Assert.Equal(10.075f, car.benzin, 3);
 		Game.Do("exit HurlimannH490 BenzinIstasyonu", "frames 1");
 		Assert.False(Player.Find("RCCCanvas/BenzinButton").activeSelf);
 		Assert.False(Game.Get<AudioSource>("BenzinIstasyonu").isPlaying);
@@ -118,9 +123,15 @@ public class MarketTests
 		Assert.True(Player.Find("RCCCanvas/EkinButton").activeSelf);
 		Game.Do("click Tohumcu EkinDoldur.OnClick", "frames 20");
 		Assert.Equal(0.1f, planter.ekinmiktar, 3);
-		Assert.Equal(100000 - 20, Game.Get<GameLog>("VehicleCam").money);
+		var log = Game.Get<GameLog>("VehicleCam");
+		Assert.Equal(100000 - 20, log.money);
+		log.money = 5;
+		Game.Do("frames 20");
+		Assert.Equal(0, log.money);
+		Assert.Equal(0.125f, planter.ekinmiktar, 3);
+		Assert.False(Game.Get<AudioSource>("Tohumcu").isPlaying);
 		Game.Do("exit Casei/Planter Tohumcu", "frames 20");
-		Assert.Equal(0.1f, planter.ekinmiktar, 3);
+		Assert.Equal(0.125f, planter.ekinmiktar, 3);
 		Game.NoErrors();
 	}
 
@@ -134,6 +145,13 @@ public class MarketTests
 		Game.Do("exit HurlimannH490 Tabela2/Satici");
 		Assert.False(Player.Find("RCCCanvas/BuyButton").activeSelf);
 		Assert.Equal("", Game.Get<Text>("RCCCanvas/FiyatText").text);
+		var log = Game.Get<GameLog>("VehicleCam");
+		log.money = 49999;
+		Game.Do("click Tabela2/Satici BuyField.Buy", "frames 60");
+		Assert.False(Game.Get<BoxCollider>("tarla2").isTrigger);
+		Assert.Equal(49999, log.money);
+		Assert.NotNull(Engine.Root("Tabela2"));
+		log.money = 100000;
 
 		Game.Do("enter HurlimannH490 Tabela2/Satici", "click Tabela2/Satici BuyField.Buy", "frames 1");
 		Assert.True(Game.Get<BoxCollider>("tarla2").isTrigger);
