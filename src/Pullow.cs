@@ -71,13 +71,15 @@ public class Pullow : MonoBehaviour
 		}
 	void DetachPullow ()
 		{
-		if (transform.parent.tag == "Tractor") {
+		if (transform.parent != null && transform.parent.tag == "Tractor") {
 				// Same detach offset as the planter: drop beside the tractor and let physics take
 				// over.
 				transform.localPosition = new Vector3 (2f, -1.204f, -2f);
 				transform.parent = null;
 				GetComponent<Collider> ().isTrigger = false;
 				GetComponent<Rigidbody> ().isKinematic = false;
+				// Unhitched, so its AttachPoint can be hitched again.
+				transform.FindChild("AttachPoint").GetComponent<Attacher>().isAttached = false;
 		}
 		}
 }

@@ -44,6 +44,8 @@ public class FieldWorkTests
 		Assert.Null(plough.transform.parent);
 		Assert.False(plough.GetComponent<Collider>().isTrigger);
 		Assert.False(plough.GetComponent<Rigidbody>().isKinematic);
+		Game.Hitch("Casei", "Pulluk");
+		Assert.Equal("Casei", plough.transform.parent.name);
 		Game.NoErrors();
 	}
 
