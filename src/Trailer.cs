@@ -28,7 +28,7 @@ public class Trailer : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.T))
         {
             // A press while any clip is playing is ignored. This path never sets canDrain or
-            // starts the particles. A second press only resets canPlay and plays no closing clip.
+            // starts the particles. A second press plays the closing clip and closes the trailer.
             if (canPlay && !gameObject.GetComponent<Animation>().isPlaying)
             {
                 gameObject.GetComponent<Animation>().Play("Romork_Acma");
@@ -36,7 +36,9 @@ public class Trailer : MonoBehaviour
             }
             else if(!canPlay && !gameObject.GetComponent<Animation>().isPlaying)
             {
+                gameObject.GetComponent<Animation>().Play("Romork_Kapama");
                 canPlay = true;
+                canDrain = false;
             }
 
         }
