@@ -31,7 +31,7 @@ public class BuyField : MonoBehaviour {
 	void OnTriggerEnter(Collider col){
 		if (col.gameObject.tag == "Tractor" || col.gameObject.tag == "Harvester") {
 			buton.SetActive (true);
-			txt.text = "$50.000";
+			txt.text = "$" + fiyat.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture).Replace(',', '.');
 
 		
 		}
