@@ -35,10 +35,12 @@ public class Depolama : MonoBehaviour {
 				
  ekin.GetComponent<Ekin>().trailerDepo -= 0.005f;
 				if(ekin.GetComponent<Ekin>().trailerDepo <= 0){
-					// Closes the trailer once it is empty; this can repeat on later frames while
-					// the y test still passes.
+					// Closes the trailer once it is empty, as TrailerOpen closes it, so the next press
+					// opens it again.
 					ekin.GetComponentInParent<Animation>().Play("Romork_Kapama");
 					ekin.transform.parent.transform.parent.transform.parent.GetComponent<AudioSource>().Play();
+					ekin.transform.parent.transform.parent.transform.parent.GetComponent<Trailer>().canPlay = true;
+					ekin.transform.parent.transform.parent.transform.parent.GetComponent<Trailer>().canDrain = false;
 				}
 				if(GetComponent<AudioSource>().isPlaying == false){
 					GetComponent<AudioSource>().Play(); }

@@ -49,6 +49,9 @@ public class Selling : MonoBehaviour
                 {
                     ekin.GetComponentInParent<Animation>().Play("Romork_Kapama");
                     ekin.transform.parent.transform.parent.transform.parent.GetComponent<AudioSource>().Play();
+                    // Closed as TrailerOpen closes it, so the next press opens it again.
+                    ekin.transform.parent.transform.parent.transform.parent.GetComponent<Trailer>().canPlay = true;
+                    ekin.transform.parent.transform.parent.transform.parent.GetComponent<Trailer>().canDrain = false;
                 }
                 // The trailer is held still while selling and released in the else branch once
                 // draining stops.
