@@ -19,6 +19,8 @@ public class AttachButton : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
     /// "(Clone)" suffix Unity gives instantiated copies.
     /// </summary>
     public void OnPointerDown(PointerEventData eventData){
+    // Played first: unhitching hides this button, and a hidden AudioSource plays nothing.
+    gameObject.GetComponent<AudioSource>().Play();
     if(vehicle.GetComponent<Attacher>().isAttached == false){
         if(arac.gameObject.name == "Attacher" && (vehicle.transform.parent.name == "Trailer" || vehicle.transform.parent.name == "Trailer(Clone)")){
             trailerpos = vehicle.transform.parent.transform.rotation;
@@ -172,7 +174,6 @@ public class AttachButton : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
         doluluk.value = 0;
         vehicle.transform.parent.transform.parent = null;
     }
-        gameObject.GetComponent<AudioSource>().Play();
     }
 
     public void OnPointerUp(PointerEventData eventData){
