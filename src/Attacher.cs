@@ -26,8 +26,9 @@ public class Attacher : MonoBehaviour
    }
 
    void OnTriggerExit(Collider col){
-       // Only hides the button while the implement is unhitched and not parented to anything.
-       if(transform.parent.transform.parent== null && isAttached == false){
+       // Only hides the button when a hitch leaves while the implement is unhitched and not
+       // parented to anything.
+       if(col.gameObject.name == "Attacher" && transform.parent.transform.parent== null && isAttached == false){
         attach.SetActive(false);
         attach.GetComponent<AttachButton>().vehicle = null;
         attach.GetComponent<AttachButton>().arac = null;
