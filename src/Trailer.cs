@@ -27,7 +27,7 @@ public class Trailer : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.T))
         {
-            // A press while any clip is playing is ignored. This path never sets canDrain or
+            // A press while any clip is playing is ignored. This path never turns canDrain on or
             // starts the particles. A second press plays the closing clip and closes the trailer.
             if (canPlay && !gameObject.GetComponent<Animation>().isPlaying)
             {
