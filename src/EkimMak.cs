@@ -34,7 +34,7 @@ public class EkimMak : MonoBehaviour {
 			instplant.transform.parent = coll.transform;
 			// Sets the new plant's height offset on the tile, as Planter does.
 			instplant.transform.localPosition = new Vector3(0f,-0.27f,0f);
-			instplant.transform.parent.GetComponent<Renderer>().GetComponent<Renderer>().material = plantedmat;
+			instplant.transform.parent.GetComponent<Renderer>().material = plantedmat;
 			}
 
 

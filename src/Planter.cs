@@ -45,14 +45,14 @@ public class Planter : MonoBehaviour
 		{
 		// A tile is plantable only if it has no plant child, currently uses the ploughed material
 		// pMat, and seed remains; both Pullow and this class must use the same pMat asset.
-		if (mod == "wheat" && coll.gameObject.tag == "Farm" && coll.transform.childCount < 1 && coll.transform.GetComponent<Renderer>().GetComponent<Renderer>().sharedMaterial == pMat && ekinmiktar > 0) {
+		if (mod == "wheat" && coll.gameObject.tag == "Farm" && coll.transform.childCount < 1 && coll.transform.GetComponent<Renderer>().sharedMaterial == pMat && ekinmiktar > 0) {
 				
 				GameObject plantInstance = Instantiate (plant, coll.transform.position, plant.transform.rotation) as GameObject;
 				plantInstance.transform.parent = coll.transform;
 				plantInstance.transform.localPosition = new Vector3 (0, -0.27f, 0);
 				// Switching the tile to plantedmat stops it from matching pMat, so it cannot be
 				// planted twice.
-				plantInstance.transform.parent.GetComponent<Renderer>().GetComponent<Renderer> ().material = plantedmat;
+				plantInstance.transform.parent.GetComponent<Renderer>().material = plantedmat;
 				// Each tile uses 0.05 seed, so a full 10 plants 200 tiles; ekinmiktar starts at 0,
 				// so something else must fill it first.
 				ekinmiktar -= 0.05f;
@@ -73,12 +73,12 @@ public class Planter : MonoBehaviour
 				girdimi = true;
 				
 				
-		} else if(mod =="misir" && coll.gameObject.tag == "Farm" && coll.transform.childCount < 1 && coll.transform.GetComponent<Renderer>().GetComponent<Renderer>().sharedMaterial == pMat && ekinmiktar > 0){
+		} else if(mod =="misir" && coll.gameObject.tag == "Farm" && coll.transform.childCount < 1 && coll.transform.GetComponent<Renderer>().sharedMaterial == pMat && ekinmiktar > 0){
 			// Uses the wheat prefab's rotation for the corn plant as well.
 			GameObject kopyamisir = Instantiate(misir,coll.transform.position,plant.transform.rotation) as GameObject;
 			kopyamisir.transform.parent=(coll.transform);
 			kopyamisir.transform.localPosition=new Vector3(0,0.93f,0);
-			kopyamisir.transform.parent.GetComponent<Renderer>().GetComponent<Renderer>().material=plantedmat;
+			kopyamisir.transform.parent.GetComponent<Renderer>().material=plantedmat;
 			ekinmiktar-=0.05f;
 			doluluk.maxValue=maxekin;
 			doluluk.value=ekinmiktar;
