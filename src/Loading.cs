@@ -9,7 +9,7 @@ public class Loading : MonoBehaviour {
 	public GameObject gamelog;
 	// Use this for initialization
 	void Start () {
-		loadbar = transform.gameObject.transform.GetChild (0).gameObject;
+		loadbar = transform.GetChild (0).gameObject;
 	}
 	
 	// Update is called once per frame

@@ -31,7 +31,7 @@ public class Selling : MonoBehaviour
             {
                 // Each frame lowers the crop by 0.005 and pays 5 for wheat or 8 for misir, so the
                 // payout depends on the frame rate: 100 frames of wheat earn 500 for a 0.5 drop.
-                ekin.transform.GetChild(0).transform.transform.localPosition -= new Vector3(0, 0.005f, 0);
+                ekin.transform.GetChild(0).transform.localPosition -= new Vector3(0, 0.005f, 0);
                 ekin.GetComponent<Ekin>().trailerDepo -= 0.005f;
                 if (ekin.GetComponent<Ekin>().ekinmod == "wheat")
                 {
