@@ -6,7 +6,6 @@ public class CockpitStatsDol : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Slider hedef = GetComponent<Slider>();
 	
 	}
 	

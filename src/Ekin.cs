@@ -87,9 +87,7 @@ public class Ekin : MonoBehaviour {
 		// material only when there is grain and the types are compatible.
 		if (col.gameObject.name == "Boru") {
 			canLoad = true;
-			float enincindenbulunabilirdepo;
-			enincindenbulunabilirdepo = col.gameObject.transform.parent.transform.parent.transform.GetComponentInChildren<Harvest>().depo;
-			doldurulacak = enincindenbulunabilirdepo;
+			doldurulacak = col.gameObject.transform.parent.transform.parent.transform.GetComponentInChildren<Harvest>().depo;
 			harvester = col.gameObject.transform.parent.transform.parent.transform.GetComponentInChildren<Harvest>().gameObject;
 				if (doldurulacak > 0) {
 					if (harvester.GetComponent<Harvest> ().mod == ekinmod || ekinmod == "none") {
