@@ -154,21 +154,21 @@ public class BasicSlideShow : MonoBehaviour
 			// reference; type 1 shifts each image one role along, type -1 shifts it the other way.
 			if (timer <= 0 )
 			{
-				Image[] masive = { templeImg, nextImg, mainSmall, backImg };
+				Image[] images = { templeImg, nextImg, mainSmall, backImg };
 				switch (lastType)
 				{
                     case 1:
                        
-                        nextImg = masive[0];
+                        nextImg = images[0];
 						nextImg.name = "Next";
 						
-						mainSmall = masive[1];
+						mainSmall = images[1];
 						mainSmall.name = "MainSmall";
 						
-						backImg = masive[2];
+						backImg = images[2];
 						backImg.name = "Back";
 						
-						templeImg = masive[3];
+						templeImg = images[3];
 						templeImg.name = "Temple";
 						
 						// mainBig is only updated after the slide finishes, from whichever image
@@ -177,16 +177,16 @@ public class BasicSlideShow : MonoBehaviour
 						break;
 					case -1:
 						
-						nextImg = masive[2];
+						nextImg = images[2];
 						nextImg.name = "Next";
 						
-						mainSmall = masive[3];
+						mainSmall = images[3];
 						mainSmall.name = "MainSmall";
 
-						backImg = masive[0];
+						backImg = images[0];
 						backImg.name = "Back";
 						
-						templeImg = masive[1];
+						templeImg = images[1];
 						templeImg.name = "Temple";
 						
 						mainBig.sprite = mainSmall.sprite;
