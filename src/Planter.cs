@@ -98,11 +98,11 @@ public class Planter : MonoBehaviour
 			yield return new WaitForSeconds(saniye);
 			transform.parent.GetComponent<RCCCarControllerV2>().KillOrStartEngine(1);
 	}
-		void OnTriggerExit (Collider colll)
+		void OnTriggerExit (Collider coll)
 		{
 		// Leaving a "Tarla" collider restores the 35 speed cap and allows the entry pause again;
 		// entry uses "Farm", so both tags must be set up.
-		if (colll.gameObject.tag == "Tarla") {
+		if (coll.gameObject.tag == "Tarla") {
 			GetComponent<AudioSource> ().Stop ();
 				transform.parent.GetComponent<RCCCarControllerV2>().maxspeed=35f;
 				girdimi = false;

@@ -58,9 +58,9 @@ public class Pullow : MonoBehaviour
 		yield return new WaitForSeconds(saniye);
 		transform.parent.GetComponent<RCCCarControllerV2>().KillOrStartEngine(1);
 	}
-		void OnTriggerExit (Collider colll)
+		void OnTriggerExit (Collider coll)
 		{
-		if (colll.gameObject.tag == "Tarla") {
+		if (coll.gameObject.tag == "Tarla") {
 			transform.parent.GetComponent<RCCCarControllerV2>().maxspeed=35f;
 				transform.FindChild ("Smoke").GetComponent<ParticleSystem> ().Stop ();
 				transform.FindChild ("Smoke").GetComponent<ParticleSystem> ().enableEmission = false;
